@@ -30,7 +30,7 @@ public class Game : MonoBehaviour {
 			startGame();
 		//startet das Intro, wenn es im Menu ist
 		if (Input.GetKeyDown(KeyCode.I) && Application.loadedLevelName.Equals("Menu") )
-			Application.LoadLevel("intro");
+			runIntro();
 	}
 	
 	void OnGUI(){
@@ -73,7 +73,7 @@ public class Game : MonoBehaviour {
 		Application.LoadLevel ("level_a");
 	}
 	//löscht die persistenten Scores
-	private void clearHighscore() {
+	public void clearHighscore() {
 		PlayerPrefs.SetFloat("zeithighscore", 0);
 		PlayerPrefs.SetInt("highscore", 0);
 	

@@ -12,9 +12,8 @@ public class Intro : MonoBehaviour {
 	private ArrayList TimedEvents;
 	
 	void Awake() {
-		// The intro is skipped only for values above 1; since it writes 1 here, a later visit
-		// still plays it.
-		if  (PlayerPrefs.GetInt("intro", 0) > 1){
+		// A seen intro (flag 1) hands straight on to the menu; Game.runIntro resets the flag.
+		if  (PlayerPrefs.GetInt("intro", 0) > 0){
 			changeLevel();}
 		PlayerPrefs.SetInt("intro", 1);
 		}

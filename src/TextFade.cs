@@ -27,8 +27,7 @@ public class TextFade : MonoBehaviour {
 			}
 			//Abblenden nach länger Zeit
 		else if (fadeOut && intro.audio.time > delay){
-			// The fade-out always lasts one second; fadeOutSpeed is not used here.
-			StartCoroutine(FadeTo(0.0f,1.0f));
+			StartCoroutine(FadeTo(0.0f,fadeOutSpeed));
 				fadeOut = false;
 			}
   } 
@@ -38,7 +37,7 @@ public class TextFade : MonoBehaviour {
 			fadeIn = false;
 		}
 		else if (fadeOut && Time.time > (offset+delay)){
-			StartCoroutine(FadeTo(0.0f,1.0f));
+			StartCoroutine(FadeTo(0.0f,fadeOutSpeed));
 			fadeOut = false;
 		}
  }

@@ -25,6 +25,7 @@ public class gameOverScreen : MonoBehaviour {
 	
 	void Update () {
 	if (Input.GetKeyDown(KeyCode.C)){
+			GetComponent<Game>().clearHighscore();
 			}
 	}
 }
