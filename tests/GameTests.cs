@@ -189,6 +189,7 @@ public class GameTests {
 	public void SecretLevel() {
 		var page = Page();
 		Run("key Escape", "key R", Down, "down");
+		Assert.True(GameObject.Find("gameMusic"));
 		Until(() => Level == "secret");
 		Assert.Equal("status(\"You found the secret level, congratulations!\")\n", page.ToString());
 		Run("wait 0.02");
