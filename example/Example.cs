@@ -67,7 +67,7 @@ public static class Example {
 
 	static void Build(string scene) {
 		Make("Main Camera", 0, 0, "MainCamera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
-		var game = scene == "Menu" ? Make("Menu", 0, 0) : Make("Game", 0, 0);
+		var game = Make(scene == "Menu" ? "Menu" : "Game", 0, 0);
 		game.AddComponent<Game>();
 		if (scene == "intro") {
 			var duck = Make("duck", 0, -3);

@@ -44,8 +44,9 @@ namespace UnityEngine {
 			Input.mouseDown = Input.mouseHeld && !wasHeld;
 			wasHeld = Input.mouseHeld;
 			foreach (var a in Live<AudioSource>()) a.Advance(Time.deltaTime);
-			var routines = Live<MonoBehaviour>().SelectMany(s => s.routines.Select(r => (s, r))).ToList();
-			foreach (var s in Live<MonoBehaviour>()) {
+			var scripts = Live<MonoBehaviour>();
+			var routines = scripts.SelectMany(s => s.routines.Select(r => (s, r))).ToList();
+			foreach (var s in scripts) {
 				if (!s.started && s) {
 					s.started = true;
 					s.Send("Start");
