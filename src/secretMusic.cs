@@ -10,11 +10,18 @@ using UnityEngine;
 
 public class secretMusic : MonoBehaviour {
 
+	// The copy kept across loads; one that a later visit to the secret level brings goes at once.
+	static GameObject kept;
+
 	void Start () {
 		// Finds the shared game music by object name, so that object must be named exactly
 		// gameMusic.
 		GameObject oldMus = GameObject.Find("gameMusic");
 		if(oldMus) Destroy(oldMus);
+		if(kept) {
+			Destroy(gameObject);
+			return;}
+		kept = gameObject;
 		// Keeps this music alive across the load into the following level.
 		DontDestroyOnLoad(this);
 	}

@@ -75,6 +75,7 @@ public class GameTests {
 			Run("key Escape", replay, "wait 1");
 			Assert.Equal("intro", Level);
 		}
+		Assert.Single(Engine.objects, o => o.name == "gameMusic");
 	}
 
 	// A level with a duckling collected and lost on the top wall: back to the Menu with highscore 1.
@@ -198,6 +199,11 @@ public class GameTests {
 		Until(() => Level == "level_c");
 		Run("wait 0.02");
 		Assert.True(GameObject.Find("secretMusic"));
+		Until(() => Level == "Menu");  // on the top wall; the secret level once more brings no second secretMusic
+		Run("key R", Down);
+		Until(() => Level == "secret");
+		Run("wait 0.02");
+		Assert.Single(Engine.objects, o => o.name == "secretMusic");
 	}
 
 	[Fact]

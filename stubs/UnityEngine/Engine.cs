@@ -18,7 +18,7 @@ namespace UnityEngine {
 
 		// Starts afresh with the host's build list and scene builder, and loads the first level.
 		public static void Start(string[] buildList, Action<string> build) {
-			objects.Clear();
+			foreach (var o in objects.ToList()) o.Kill();
 			timers.Clear();
 			touching.Clear();
 			PlayerPrefs.values.Clear();
