@@ -68,10 +68,10 @@ public class Intro : MonoBehaviour {
 		//Bewegung durchführen
 		transform.Translate(movement);
 		
-		Vector3 eulerEuler = transform.eulerAngles;
+		Vector3 angles = transform.eulerAngles;
         // Z rotation is forced back to zero each frame.
-        eulerEuler.z = 0;
-        transform.eulerAngles = eulerEuler;
+        angles.z = 0;
+        transform.eulerAngles = angles;
 	}
 	
 	IEnumerator resetYScale()
