@@ -12,17 +12,17 @@ public class DuckCollider : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D other){
 
-		if(other.tag.ToString().Equals("barrier"))
+		if(other.tag.Equals("barrier"))
 		{
 			Die();
 		}
-		else if(other.tag.ToString().Equals("children"))
+		else if(other.tag.Equals("children"))
 		{
 			other.rigidbody2D.Sleep();
 			Destroy(other.gameObject);
 			transform.GetComponent<DuckMovement>().AddDuck();
 		}
-		else if(other.tag.ToString().Equals("secret"))
+		else if(other.tag.Equals("secret"))
 		{
 			secret();
 		} 
